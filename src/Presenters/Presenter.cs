@@ -57,9 +57,8 @@ namespace vCalculator.Presenters
         {
             string path = Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName;
 
-            // Help.html is looked up in a Resources folder beside the running assembly; a path
-            // with no backslash makes LastIndexOf return -1 and Substring throw.
-            string filepath = path.Substring(0, path.LastIndexOf('\\')) + "\\Resources\\Help.html";
+            // Help.html is looked up in a Resources folder beside the running assembly.
+            string filepath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), "Resources", "Help.html");
             switch (matype)
             {
                 case MenuActionType.Help:
