@@ -31,13 +31,13 @@ namespace vCalculator.Models
 
         #region Checking
         /// <summary>
-        /// Reads the text into tokens, each with its own text; &gt;= &lt;= != are one token each.
+        /// Reads the text into tokens, each with its first character; &gt;= &lt;= != are one token each.
         /// </summary>
-        private static List<KeyValuePair<TokenType, String>> Check(String text)
+        private static List<KeyValuePair<TokenType, Char>> Check(String text)
         {
             if (String.IsNullOrEmpty(text)) throw new ArgumentException("Пустое выражение");
 
-            List<KeyValuePair<TokenType, String>> tokens = new List<KeyValuePair<TokenType, String>>();
+            List<KeyValuePair<TokenType, Char>> tokens = new List<KeyValuePair<TokenType, Char>>();
             for (Int32 i = 0; i < text.Length; i++)
             {
                 TokenType tokenType;
@@ -67,15 +67,8 @@ namespace vCalculator.Models
                 }
 
                 if (tokenType == TokenType.Illegal) throw new ArgumentException("Недопустимый символ '" + symbol + "'");
-                if (tokenType == TokenType.NotEqual || tokenType == TokenType.BiggerEqual || tokenType == TokenType.SmallerEqual)
-                {
-                    tokens.Add(new KeyValuePair<TokenType, String>(tokenType, text.Substring(i, 2)));
-                    i++;
-                }
-                else
-                {
-                    tokens.Add(new KeyValuePair<TokenType, String>(tokenType, symbol.ToString()));
-                }
+                tokens.Add(new KeyValuePair<TokenType, Char>(tokenType, symbol));
+                if (tokenType == TokenType.NotEqual || tokenType == TokenType.BiggerEqual || tokenType == TokenType.SmallerEqual) i++;
             }
             return tokens;
         }
@@ -86,11 +79,11 @@ namespace vCalculator.Models
         /// Joins digits and points into one operand, read the same in every culture; every other
         /// token becomes the word of the same name.
         /// </summary>
-        private static List<Word> Parse(List<KeyValuePair<TokenType, String>> tokens)
+        private static List<Word> Parse(List<KeyValuePair<TokenType, Char>> tokens)
         {
             List<Word> words = new List<Word>();
             String number = "";
-            foreach (KeyValuePair<TokenType, String> token in tokens)
+            foreach (KeyValuePair<TokenType, Char> token in tokens)
             {
                 if (token.Key == TokenType.Digit || token.Key == TokenType.Point)
                 {
