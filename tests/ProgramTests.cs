@@ -62,7 +62,13 @@ namespace vCalculator.Tests
                 TextBox box = Field<TextBox>(view, "TextBoxExpression");
                 Label result = Field<Label>(view, "LabelResult");
 
+                MethodInfo gotFocus = typeof(Control).GetMethod("OnGotFocus", BindingFlags.NonPublic | BindingFlags.Instance);
+                gotFocus.Invoke(box, new object[] { EventArgs.Empty });
+                Assert.AreEqual("", box.Text);
+
                 box.Text = "2+3*4";
+                gotFocus.Invoke(box, new object[] { EventArgs.Empty });
+                Assert.AreEqual("2+3*4", box.Text);
                 Assert.AreEqual("14", result.Text);
 
                 box.Text = "2+";

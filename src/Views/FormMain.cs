@@ -43,12 +43,12 @@ namespace vCalculator.Views
         {
             // Swaps the italic style of the placeholder text for regular style once a result is
             // shown.
-            LabelResult.Font = new Font("", 10.0F, FontStyle.Regular);
+            if (LabelResult.Font.Italic) LabelResult.Font = new Font("", 10.0F, FontStyle.Regular);
             LabelResult.Text = result.ToString();
         }
         public void SetResult(String error)
         {
-            LabelResult.Font = new Font("", 10.0F, FontStyle.Regular);
+            if (LabelResult.Font.Italic) LabelResult.Font = new Font("", 10.0F, FontStyle.Regular);
             LabelResult.Text = error;
         }
         public void ShowMain()
@@ -64,10 +64,13 @@ namespace vCalculator.Views
         #region Events Region
         private void TextBoxExpression_GotFocus(object sender, EventArgs e)
         {
-            TextBoxExpression.Font = new Font("", 10.0F, FontStyle.Regular);
-            // This runs on every focus, not only the first. Clearing the text removes the
-            // placeholder and also raises TextChanged with an empty string.
-            TextBoxExpression.Text = "";
+            // Only the italic placeholder is cleared, which raises TextChanged with an empty
+            // string; a typed expression stays when the box gets focus again.
+            if (TextBoxExpression.Font.Italic)
+            {
+                TextBoxExpression.Font = new Font("", 10.0F, FontStyle.Regular);
+                TextBoxExpression.Text = "";
+            }
             SIP.Enabled = true; //Разрешить показ виртуальной клавиатуры
         }
         private void MenuExit_Click(object sender, EventArgs e)
