@@ -201,8 +201,7 @@ namespace vCalculator.Models
             // handling.
             Int32 factorialResult = GetFactorial(checked((Int32)operand1.OperandValue));
 
-            Word result = new Word(factorialResult, WordType.Operand);
-            return result;
+            return new Word(factorialResult, WordType.Operand);
         }
 
         /// <summary>
@@ -215,8 +214,7 @@ namespace vCalculator.Models
             // Unary minus negates a single operand.
             Double operandResult = -((Double)operand1.OperandValue);
 
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator - (Word operand1, Word operand2)
@@ -235,8 +233,7 @@ namespace vCalculator.Models
                 throw new ArgumentException("Переполнение буфера");
             }
 
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator + (Word operand1, Word operand2)
@@ -253,8 +250,7 @@ namespace vCalculator.Models
                 throw new ArgumentException("Переполнение буфера");
             }
             
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator / (Word operand1, Word operand2)
@@ -273,8 +269,7 @@ namespace vCalculator.Models
                 throw new ArgumentException("Переполнение буфера");
             }
             
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator % (Word operand1, Word operand2)
@@ -293,8 +288,7 @@ namespace vCalculator.Models
                 throw new ArgumentException("Переполнение буфера");
             }
             
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator * (Word operand1, Word operand2)
@@ -311,8 +305,7 @@ namespace vCalculator.Models
                 throw new ArgumentException("Переполнение буфера");
             }
             
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator ^ (Word operand1, Word operand2)
@@ -331,8 +324,7 @@ namespace vCalculator.Models
                 throw new ArgumentException("Переполнение буфера");
             }
             
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         /// <summary>
@@ -353,8 +345,7 @@ namespace vCalculator.Models
                 throw new ArgumentException("Переполнение буфера");
             }
                 
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator < (Word operand1, Word operand2)
@@ -364,8 +355,7 @@ namespace vCalculator.Models
             // Comparisons produce an operand holding 1 for true or 0 for false, so the result can
             // feed further arithmetic or logical operators.
             Double operandResult = (operand1.OperandValue < operand2.OperandValue) ? 1 : 0;
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator <= (Word operand1, Word operand2)
@@ -373,8 +363,7 @@ namespace vCalculator.Models
             if (!(operand1.WordType == WordType.Operand && operand2.WordType == WordType.Operand)) throw new ArgumentException("Учавствующие слова не являются операндами");
 
             Double operandResult = (operand1.OperandValue <= operand2.OperandValue) ? 1 : 0;
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator > (Word operand1, Word operand2)
@@ -382,8 +371,7 @@ namespace vCalculator.Models
             if (!(operand1.WordType == WordType.Operand && operand2.WordType == WordType.Operand)) throw new ArgumentException("Учавствующие слова не являются операндами");
 
             Double operandResult = (operand1.OperandValue > operand2.OperandValue) ? 1 : 0;
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator >= (Word operand1, Word operand2)
@@ -391,8 +379,7 @@ namespace vCalculator.Models
             if (!(operand1.WordType == WordType.Operand && operand2.WordType == WordType.Operand)) throw new ArgumentException("Учавствующие слова не являются операндами");
 
             Double operandResult = (operand1.OperandValue >= operand2.OperandValue) ? 1 : 0;
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator != (Word operand1, Word operand2)
@@ -400,8 +387,7 @@ namespace vCalculator.Models
             if (!(operand1.WordType == WordType.Operand && operand2.WordType == WordType.Operand)) throw new ArgumentException("Учавствующие слова не являются операндами");
 
             Double operandResult = (operand1.OperandValue != operand2.OperandValue)? 1 : 0;
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         /// <summary>
@@ -413,8 +399,7 @@ namespace vCalculator.Models
             if (!(operand1.WordType == WordType.Operand && operand2.WordType == WordType.Operand)) throw new ArgumentException("Учавствующие слова не являются операндами");
 
             Double operandResult = (operand1.OperandValue==operand2.OperandValue) ? 1 : 0;
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator & (Word operand1, Word operand2)
@@ -423,8 +408,7 @@ namespace vCalculator.Models
             
             // Any nonzero operand counts as true, so 2 & -3 gives 1 and 0 & 5 gives 0.
             Double operandResult = (operand1.OperandValue!=0 && operand2.OperandValue!=0) ? 1 : 0;
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
 
         static public Word operator | (Word operand1, Word operand2)
@@ -432,8 +416,7 @@ namespace vCalculator.Models
             if (!(operand1.WordType == WordType.Operand && operand2.WordType == WordType.Operand)) throw new ArgumentException("Учавствующие слова не являются операндами");
 
             Double operandResult = (operand1.OperandValue!=0 || operand2.OperandValue!=0) ? 1 : 0;
-            Word result = new Word(operandResult, WordType.Operand);
-            return result;
+            return new Word(operandResult, WordType.Operand);
         }
         #endregion
     }
