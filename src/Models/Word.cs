@@ -49,7 +49,7 @@ namespace vCalculator.Models
                     {
                         _OperandValue = operand;
                     }
-                    else if (operand == null)
+                    else
                     {
                         _OperandValue = 0;
                     }
