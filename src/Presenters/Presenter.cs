@@ -38,7 +38,7 @@ namespace vCalculator.Presenters
             viewMain.ExpressionChanged += new ExpressionChangedHandler(viewMain_ExpressionChanged);
             // The view must be a Form, or this cast throws; handlers are attached first so no
             // input is missed.
-            System.Windows.Forms.Application.Run((System.Windows.Forms.Form)viewMain); ;
+            System.Windows.Forms.Application.Run((System.Windows.Forms.Form)viewMain);
         }
 
 
