@@ -92,7 +92,7 @@ namespace vCalculator.Views
         }
         #endregion
 
-        #region Mebers Region
+        #region Members Region
         /// <summary>
         /// The add and remove accessors forward to the private delegate fields, so handlers are
         /// called only from the click and text handlers above.
