@@ -14,7 +14,7 @@ namespace vCalculator
             // Both the view and the model must exist before the presenter receives them.
             IViewMain view = new FormMain();
             IExpression expression = new Expression();
-            Presenter presenter = new Presenter(view, expression);
+            new Presenter(view, expression);
         }
     }
 }
